@@ -335,6 +335,7 @@ namespace SalonDB
                                 item_type = item_type,
                                 service_manual_price = service_manual_price,
 
+                                current_inventory = current_inventory,
                                 reorder_level = reorder_level,
                                 product_code = product_code,
 
@@ -994,6 +995,7 @@ namespace SalonDB
                             item_type = item_type,
                             service_manual_price = service_manual_price,
 
+                            current_inventory = current_inventory,
                             reorder_level = reorder_level,
                             product_code = product_code,
 
@@ -1330,6 +1332,7 @@ namespace SalonDB
                         }
                     }
 
+                    success = true;
                 }
             }
             catch (Exception ex)
@@ -1712,6 +1715,16 @@ namespace SalonDB
             {
                 DBManager dbManager = new DBManager();
 
+                // Columns that CreateTable lacks, added to a Services table made without them.
+                strError += "reorder_level int ";
+                if (!dbManager.AddColumnToTable("Services", "reorder_level", "int"))
+                    return false;
+                strError += ", product_code varchar(50) ";
+                if (!dbManager.AddColumnToTable("Services", "product_code", "varchar(50)"))
+                    return false;
+                strError += ", service_duration varchar(20) ";
+                if (!dbManager.AddColumnToTable("Services", "service_duration", "varchar(20)"))
+                    return false;
             }
             catch (Exception ex)
             {
