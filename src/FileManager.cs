@@ -585,7 +585,7 @@ namespace SalonDB
                         else
                         {
                             Global.CreditCardIntegrationOption = "0";
-                            XmlElement tempElem = xmlDoc.CreateElement("CreditCardIntegrationOption");
+                            XmlElement tempElem = xmlDoc.CreateElement(emCreditCardIntegrationOption);
                             tempElem.InnerText = "0";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
                             xmlDoc.Save("config.xml");
