@@ -16,6 +16,10 @@ namespace SalonDB.Tests
     {
         public const string Store = "101";
         public const string OtherStore = "202";
+        const string Host = "127.0.0.1";
+        const string User = "salondb_test";
+        const string Password = "salondb_test";
+        const string Database = "evsarel_nailreport";
 
         /// <summary>
         /// Points Global at the test database as this store, and names the database on a fresh
@@ -23,12 +27,12 @@ namespace SalonDB.Tests
         /// </summary>
         public static void UseTestStore()
         {
-            Global.HostAddress = "127.0.0.1";
-            Global.HostUsername = "salondb_test";
-            Global.HostPasscode = "salondb_test";
+            Global.HostAddress = Host;
+            Global.HostUsername = User;
+            Global.HostPasscode = Password;
             Global.HostStoreCode = Store;
             MysqlConnection.SetInstanceToNull();
-            MysqlConnection.Instance().DatabaseName = "evsarel_nailreport";
+            MysqlConnection.Instance().DatabaseName = Database;
         }
 
         public static DataTable Query(string sql, params object[] values)
@@ -49,9 +53,13 @@ namespace SalonDB.Tests
             }
         }
 
+        /// <summary>
+        /// The tests' own connection, with the settings kept here rather than read from Global,
+        /// which a test may have set wrong on purpose.
+        /// </summary>
         static MySqlConnection Open()
         {
-            MySqlConnection connection = new MySqlConnection("Server=127.0.0.1;User ID=salondb_test;Password=salondb_test;Database=evsarel_nailreport");
+            MySqlConnection connection = new MySqlConnection("Server=" + Host + ";User ID=" + User + ";Password=" + Password + ";Database=" + Database);
             connection.Open();
             return connection;
         }
