@@ -313,8 +313,8 @@ namespace SalonDB
             return result;
         }
         /// <summary>
-        /// Updates every local row with this instance's transactioniID. cardvalue and the
-        /// transaction ID itself are not written. The result is true even when no row matched.
+        /// Updates every local row with this instance's transactioniID. The transaction ID itself
+        /// is not written. The result is true even when no row matched.
         /// </summary>
         public bool updateGiftCardToDB()
         {
@@ -333,6 +333,7 @@ namespace SalonDB
                     query += ", giftcardNumber = @giftcardNumber";
                     query += ", quantity = @quantity";
                     query += ", subtotal = @subtotal";
+                    query += ", cardvalue = @cardvalue";
                     query += ", tax = @tax";
                     query += ", buyerFirstName = @buyerFirstName";
                     query += ", buyerLastName = @buyerLastName";
@@ -358,6 +359,7 @@ namespace SalonDB
                     cmd.Parameters.AddWithValue("@giftcardNumber", (object)giftcardNumber ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@quantity", quantity);
                     cmd.Parameters.AddWithValue("@subtotal", subtotal);
+                    cmd.Parameters.AddWithValue("@cardvalue", cardvalue);
                     cmd.Parameters.AddWithValue("@tax", tax);
                     cmd.Parameters.AddWithValue("@buyerFirstName", (object)buyerFirstName ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@buyerLastName", (object)buyerLastName ?? DBNull.Value);
@@ -548,6 +550,7 @@ namespace SalonDB
                     {
                         query += "SyncStatus = @SyncStatus ";
                     }
+                    query = query.TrimEnd(',', ' ') + " ";
                 }
                 // The store code limits the update to this store's rows even when another store's
                 // order shares the transaction ID.

@@ -1285,7 +1285,7 @@ namespace SalonDB
 
                                 if (dtbl.Rows[0]["FontColor"] == DBNull.Value)
                                 {
-                                    service_font_color = "#00000000";
+                                    service_font_color = "#FF000000";
                                 }
                                 else
                                 {
@@ -1724,6 +1724,9 @@ namespace SalonDB
                     return false;
                 strError += ", service_duration varchar(20) ";
                 if (!dbManager.AddColumnToTable("Services", "service_duration", "varchar(20)"))
+                    return false;
+                strError += ", service_cloud varchar(50) ";
+                if (!dbManager.AddColumnToTable("Services", "service_cloud", "varchar(50)"))
                     return false;
             }
             catch (Exception ex)

@@ -85,6 +85,9 @@ namespace SalonDB.Tests
             Assert.True(order.updateCloudGiftcardInfo("TX1", "GC123", 1, 9, ""));
             Assert.Equal(new object[] { "GC123", 1, 1, 9 }, Order("TX1"));
 
+            Assert.True(order.updateCloudGiftcardInfo("TX1", "GC777", 2, -1, ""));
+            Assert.Equal(new object[] { "GC777", 2, 1, 9 }, Order("TX1"));
+
             Assert.False(order.updateCloudGiftcardInfo("TX2", "GC999", 1, 9, ""));
             Assert.Equal(new object[] { "", 0, 0, 0 }, Order("TX2"));
         }
