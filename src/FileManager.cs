@@ -307,7 +307,6 @@ namespace SalonDB
                             Global.sPC_MerchantId = xn[emPcMerchantNumber].InnerText;
                         }
                     }
-                    Global.bPC_Use = false;
                 }
             }
             catch (IOException ex)
@@ -786,7 +785,7 @@ namespace SalonDB
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emDBServer, Global.DB_SERVER));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emPort, Global.DB_PORT));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emID, Global.DB_ID));
-                xelDatabase.AppendChild(CreateNode(xmlDoc, emPwd, Global.DB_PWD));
+                xelDatabase.AppendChild(CreateNode(xmlDoc, emPwd, System.Security.SecurityElement.Escape(Global.DB_PWD)));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emName, Global.DB_NAME));
                 root.AppendChild(xelDatabase);
 
