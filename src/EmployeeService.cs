@@ -214,19 +214,25 @@ namespace SalonDB
             dbCon.DatabaseName = "evsarel_nailreport";
             if (dbCon.IsConnect())
             {
-                string query = "INSERT INTO Employees_Services ";
-                query += "(ID, Employee_ID, Category_ID, Selected, StoreCode ";
-                query += ") ";
-                query += "VALUES (@ID, @Employee_ID, @Category_ID, @Selected, @StoreCode";
-                query += ")";
-                cmd = new MySql.Data.MySqlClient.MySqlCommand(query, dbCon.Connection);
-                cmd.Parameters.AddWithValue("@ID", id);
-                cmd.Parameters.AddWithValue("@Employee_ID", employee_id);
-                cmd.Parameters.AddWithValue("@Category_ID", category_id);
-                cmd.Parameters.AddWithValue("@Selected", selected);
-                cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
-                cmd.ExecuteNonQuery();
-                dbCon.Close();
+                try
+                {
+                    string query = "INSERT INTO Employees_Services ";
+                    query += "(ID, Employee_ID, Category_ID, Selected, StoreCode ";
+                    query += ") ";
+                    query += "VALUES (@ID, @Employee_ID, @Category_ID, @Selected, @StoreCode";
+                    query += ")";
+                    cmd = new MySql.Data.MySqlClient.MySqlCommand(query, dbCon.Connection);
+                    cmd.Parameters.AddWithValue("@ID", id);
+                    cmd.Parameters.AddWithValue("@Employee_ID", employee_id);
+                    cmd.Parameters.AddWithValue("@Category_ID", category_id);
+                    cmd.Parameters.AddWithValue("@Selected", selected);
+                    cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    dbCon.Close();
+                }
             }
         }
         /// <summary>
@@ -240,10 +246,16 @@ namespace SalonDB
             dbCon.DatabaseName = "evsarel_nailreport";
             if (dbCon.IsConnect())
             {
-                cmd = new MySql.Data.MySqlClient.MySqlCommand("Delete From Employees_Services where StoreCode =  @StoreCode", dbCon.Connection);
-                cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
-                cmd.ExecuteNonQuery();
-                dbCon.Close();
+                try
+                {
+                    cmd = new MySql.Data.MySqlClient.MySqlCommand("Delete From Employees_Services where StoreCode =  @StoreCode", dbCon.Connection);
+                    cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
+                    cmd.ExecuteNonQuery();
+                }
+                finally
+                {
+                    dbCon.Close();
+                }
             }
         }
     }

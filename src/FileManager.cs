@@ -196,16 +196,13 @@ namespace SalonDB
 
         #region Create XML File Node
         /// <summary>
-        /// innerXml is parsed as markup, not stored as text, so the value must already be
-        /// well-formed XML content. A bare "&amp;" or "&lt;" makes the assignment throw
-        /// XmlException, and "&lt;b&gt;x&lt;/b&gt;" would become a child element. The readers use
-        /// InnerText, which undoes entity escaping, so "Tom &amp;amp; Jerry" written here reads
-        /// back as "Tom &amp; Jerry".
+        /// innerXml is escaped before it is parsed as markup, so it is stored as text: "&amp;" and
+        /// "&lt;" are escaped in the file, and the readers' InnerText gives the same text back.
         /// </summary>
         public XmlNode CreateNode(XmlDocument xmlDoc, string name, string innerXml)
         {
             XmlElement childElem = xmlDoc.CreateElement(string.Empty, name, string.Empty);
-            childElem.InnerXml = innerXml;
+            childElem.InnerXml = System.Security.SecurityElement.Escape(innerXml);
             return childElem;
         }
         #endregion
@@ -574,7 +571,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CreditCardIntegration");
                             tempElem.InnerText = "Disable";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emCreditCardIntegrationOption] != null)
@@ -587,7 +584,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement(emCreditCardIntegrationOption);
                             tempElem.InnerText = "0";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emCreditCardIP] != null)
@@ -600,7 +597,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CreditCardIPAddress");
                             tempElem.InnerText = "192.168.1.100";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emCreditCardPort] != null)
@@ -613,7 +610,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CreditCardPort");
                             tempElem.InnerText = "10009";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         // Port and timeout stay strings on both read and write, so no numeric
@@ -628,7 +625,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CreditCardTimeOut");
                             tempElem.InnerText = "-1";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emCreditCardProcessor] != null)
@@ -641,7 +638,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CreditCardProcessor");
                             tempElem.InnerText = "FIRST DATA";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         //second display
@@ -655,7 +652,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("SecondDisplay");
                             tempElem.InnerText = "Disable";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emTextColor2ndDisp] != null)
@@ -668,7 +665,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("TextColor2ndDisp");
                             tempElem.InnerText = "Black";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emTopMessage2ndDisp] != null)
@@ -681,7 +678,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("TopMessage2ndDisp");
                             tempElem.InnerText = "";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
                         if (xn[emBottomMessage2ndDisp] != null)
                         {
@@ -693,7 +690,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("BottomMessage2ndDisp");
                             tempElem.InnerText = "";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn[emCustomerPicFolder] != null)
@@ -706,7 +703,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("CustomerPicFolder");
                             tempElem.InnerText = "c:\\";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn["AutomaticBatch"] != null)
@@ -719,7 +716,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("AutomaticBatch");
                             tempElem.InnerText = "Disable";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn["BatchTime"] != null)
@@ -732,7 +729,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("BatchTime");
                             tempElem.InnerText = "09:00 PM";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
 
                         if (xn["LastBatchDateTime"] != null)
@@ -747,7 +744,7 @@ namespace SalonDB
                             XmlElement tempElem = xmlDoc.CreateElement("LastBatchDateTime");
                             tempElem.InnerText = "1/1/2000 08:00:00 PM";
                             xmlDoc.SelectSingleNode("ROOT/PosSystem").AppendChild(tempElem);
-                            xmlDoc.Save("config.xml");
+                            xmlDoc.Save(xmlFileName);
                         }
                         
                     }
@@ -785,7 +782,7 @@ namespace SalonDB
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emDBServer, Global.DB_SERVER));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emPort, Global.DB_PORT));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emID, Global.DB_ID));
-                xelDatabase.AppendChild(CreateNode(xmlDoc, emPwd, System.Security.SecurityElement.Escape(Global.DB_PWD)));
+                xelDatabase.AppendChild(CreateNode(xmlDoc, emPwd, Global.DB_PWD));
                 xelDatabase.AppendChild(CreateNode(xmlDoc, emName, Global.DB_NAME));
                 root.AppendChild(xelDatabase);
 
@@ -872,10 +869,8 @@ namespace SalonDB
                 //second display
                 xelPosSystem.AppendChild(CreateNode(xmlDoc, emSecondDisplay, Global.SecondDisplay ? "Enable" : "Disable"));
                 xelPosSystem.AppendChild(CreateNode(xmlDoc, emTextColor2ndDisp, Global.TextColor2ndDisp));
-                // The "&" escaping is needed because CreateNode assigns InnerXml. A message such
-                // as "Nails & Spa" would otherwise fail to parse and abort the whole save.
-                xelPosSystem.AppendChild(CreateNode(xmlDoc, emTopMessage2ndDisp, Global.TopMessage2ndDisp.Replace("&", "&amp;")));
-                xelPosSystem.AppendChild(CreateNode(xmlDoc, emBottomMessage2ndDisp, Global.BottomMessage2ndDisp.Replace("&", "&amp;")));
+                xelPosSystem.AppendChild(CreateNode(xmlDoc, emTopMessage2ndDisp, Global.TopMessage2ndDisp));
+                xelPosSystem.AppendChild(CreateNode(xmlDoc, emBottomMessage2ndDisp, Global.BottomMessage2ndDisp));
 
                 xelPosSystem.AppendChild(CreateNode(xmlDoc, emCustomerPicFolder, Global.CustomerPictureFolder));
 

@@ -509,13 +509,16 @@ namespace SalonDB
                        
                     }
                 }
-                dbCon.Close();
                 result = true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Error : SyncCloudDB", MessageBoxButton.OK, MessageBoxImage.Error);
                 result = false;
+            }
+            finally
+            {
+                dbCon.Close();
             }
             return result;
 
@@ -529,48 +532,55 @@ namespace SalonDB
             dbCon.DatabaseName = "evsarel_nailreport";
             if (dbCon.IsConnect())
             {
-                query = "UPDATE Egift_orders ";
-                query += "SET ";
-                // A null parDeleted also passes this test and writes NULL into Deleted.
-                if(parDeleted != "")
+                try
                 {
-                    query += " Deleted = @Deleted ";
-                }
-                else
-                {
-                    if (parGiftcard != "")
+                    query = "UPDATE Egift_orders ";
+                    query += "SET ";
+                    // A null parDeleted also passes this test and writes NULL into Deleted.
+                    if(parDeleted != "")
                     {
-                        query += "GiftCardNumber = @GiftCardNumber, ";
+                        query += " Deleted = @Deleted ";
                     }
-                    if (parActiveStatus != -1)
+                    else
                     {
-                        query += "ActivateStatus = @ActivateStatus, ";
+                        if (parGiftcard != "")
+                        {
+                            query += "GiftCardNumber = @GiftCardNumber, ";
+                        }
+                        if (parActiveStatus != -1)
+                        {
+                            query += "ActivateStatus = @ActivateStatus, ";
+                        }
+                        if (parSyncStatus != -1)
+                        {
+                            query += "SyncStatus = @SyncStatus ";
+                        }
+                        query = query.TrimEnd(',', ' ') + " ";
                     }
-                    if (parSyncStatus != -1)
+                    // The store code limits the update to this store's rows even when another store's
+                    // order shares the transaction ID.
+                    query += "WHERE TransactionID = @TransactionID And ";
+                    query += "StoreCode = @StoreCode";
+                    var cmd = new MySqlCommand(query, dbCon.Connection);
+                    cmd.Parameters.AddWithValue("@Deleted", (object)parDeleted ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@GiftCardNumber", (object)parGiftcard ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@ActivateStatus", parActiveStatus);
+                    cmd.Parameters.AddWithValue("@SyncStatus", parSyncStatus);
+                    cmd.Parameters.AddWithValue("@TransactionID", (object)parTrsactionID ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
+                    int ret = cmd.ExecuteNonQuery();
+                    if (ret == 0)
                     {
-                        query += "SyncStatus = @SyncStatus ";
+                        result = false;
                     }
-                    query = query.TrimEnd(',', ' ') + " ";
+                    else
+                    {
+                        result = true;
+                    }
                 }
-                // The store code limits the update to this store's rows even when another store's
-                // order shares the transaction ID.
-                query += "WHERE TransactionID = @TransactionID And ";
-                query += "StoreCode = @StoreCode";
-                var cmd = new MySqlCommand(query, dbCon.Connection);
-                cmd.Parameters.AddWithValue("@Deleted", (object)parDeleted ?? DBNull.Value);
-                cmd.Parameters.AddWithValue("@GiftCardNumber", (object)parGiftcard ?? DBNull.Value);
-                cmd.Parameters.AddWithValue("@ActivateStatus", parActiveStatus);
-                cmd.Parameters.AddWithValue("@SyncStatus", parSyncStatus);
-                cmd.Parameters.AddWithValue("@TransactionID", (object)parTrsactionID ?? DBNull.Value);
-                cmd.Parameters.AddWithValue("@StoreCode", Global.HostStoreCode);
-                int ret = cmd.ExecuteNonQuery();
-                if (ret == 0)
+                finally
                 {
-                    result = false;
-                }
-                else
-                {
-                    result = true;
+                    dbCon.Close();
                 }
             }
             return result;
@@ -604,32 +614,42 @@ namespace SalonDB
                     if (dt != null && dt.Rows.Count > 0)
                     {
                         DB db = new DB();
-                        if (db.DbConnect() == true)
+                        try
                         {
-                            db.DbOpen();
-                            for (int i = 0; i < dt.Rows.Count; i++)
+                            if (db.DbConnect() == true)
                             {
-                                transactionID = dt.Rows[i]["TransactionID"].ToString();
-                                query = "";
-                                query += "UPDATE giftcard_weborders ";
-                                query += "SET Deleted = 1 ,";
-                                query += "DeletedAt = @DeletedAt";
-                                query += " WHERE transactioniID = @transactioniID";
-                                SqlCommand localCmd = new SqlCommand(query, db.conn);
-                                localCmd.Parameters.AddWithValue("@DeletedAt", DateTime.Now);
-                                localCmd.Parameters.AddWithValue("@transactioniID", transactionID);
-                                localCmd.ExecuteNonQuery();
+                                db.DbOpen();
+                                for (int i = 0; i < dt.Rows.Count; i++)
+                                {
+                                    transactionID = dt.Rows[i]["TransactionID"].ToString();
+                                    query = "";
+                                    query += "UPDATE giftcard_weborders ";
+                                    query += "SET Deleted = 1 ,";
+                                    query += "DeletedAt = @DeletedAt";
+                                    query += " WHERE transactioniID = @transactioniID";
+                                    SqlCommand localCmd = new SqlCommand(query, db.conn);
+                                    localCmd.Parameters.AddWithValue("@DeletedAt", DateTime.Now);
+                                    localCmd.Parameters.AddWithValue("@transactioniID", transactionID);
+                                    localCmd.ExecuteNonQuery();
+                                }
                             }
+                        }
+                        finally
+                        {
+                            db.DbClose();
                         }
                     }
                 }
-                dbCon.Close();
                 result = true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Error : SyncCloudDB", MessageBoxButton.OK, MessageBoxImage.Error);
                 result = false;
+            }
+            finally
+            {
+                dbCon.Close();
             }
             return result;
         }

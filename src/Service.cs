@@ -498,7 +498,6 @@ namespace SalonDB
                     }
 
                 }
-                dbCon.Close();
                 success = true;
 
             }
@@ -506,6 +505,10 @@ namespace SalonDB
             {
                 MessageBox.Show(ex.Message, "Error : SyncCloudDB", MessageBoxButton.OK, MessageBoxImage.Error);
                 success = false;
+            }
+            finally
+            {
+                dbCon.Close();
             }
             return success;
         }
@@ -864,6 +867,7 @@ namespace SalonDB
                         service_btn_color = myReader["service_btn_color"].ToString();
                         service_font_color = myReader["service_font_color"].ToString();
                         service_status = myReader["service_status"].ToString();
+                        service_cloud = myReader["service_cloud"].ToString();
 
                         if (myReader["service_price"] != DBNull.Value)
                         {
@@ -983,6 +987,7 @@ namespace SalonDB
                             service_btn_color = service_btn_color,
                             service_font_color = service_font_color,
                             service_status = service_status,
+                            service_cloud = service_cloud,
 
                             service_type = service_type,
                             service_added_date = service_added_date,

@@ -90,6 +90,7 @@ namespace SalonDB.Tests
 
             Assert.False(order.updateCloudGiftcardInfo("TX2", "GC999", 1, 9, ""));
             Assert.Equal(new object[] { "", 0, 0, 0 }, Order("TX2"));
+            Assert.Equal(ConnectionState.Closed, MysqlConnection.Instance().Connection.State);
         }
 
         static object[] Order(string transactionID)

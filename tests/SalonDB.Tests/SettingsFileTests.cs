@@ -46,5 +46,13 @@ namespace SalonDB.Tests
 
             Assert.False(fileManager.CreateXmlFile(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "config.xml")));
         }
+
+        [Fact]
+        public void SettingsTextIsWrittenAsTextNotMarkup()
+        {
+            // As WriteXmlFile writes a receipt header, read back with InnerText as the readers do.
+            XmlNode node = new FileManager().CreateNode(new XmlDocument(), FileManager.emReceiptHeaderMessage, "Nails & Spa <VIP>");
+            Assert.Equal("Nails & Spa <VIP>", node.InnerText);
+        }
     }
 }
