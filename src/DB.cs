@@ -11,7 +11,7 @@ namespace SalonDB
     public class DB
     {
         public SqlConnection conn;
-        SqlCommand cmd;
+        SqlDataReader reader;
 
         /// <summary>
         /// Makes conn without opening it. A connection string that SqlClient refuses gives false,
@@ -36,18 +36,17 @@ namespace SalonDB
         }
 
         /// <summary>
-        /// Makes the command on conn and executes it. A SELECT given here is then read with
-        /// DbExecuteReader, which executes the same command again as a reader.
+        /// Executes the query on conn once. The rows of a SELECT given here are read through
+        /// DbExecuteReader; DbClose also closes the reader.
         /// </summary>
         public void DbCommand(string query)
         {
-            cmd = new SqlCommand(query, conn);
-            cmd.ExecuteNonQuery();
+            reader = new SqlCommand(query, conn).ExecuteReader();
         }
 
         public SqlDataReader DbExecuteReader()
         {
-            return cmd.ExecuteReader();
+            return reader;
         }
 
         /// <summary>
